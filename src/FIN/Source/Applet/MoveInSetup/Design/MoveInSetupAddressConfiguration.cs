@@ -16,8 +16,8 @@ namespace Welririx.Billing
     /// </summary>
     public class MoveInSetupAddressConfiguration : Welririx.UI.Web.Controls.Page
     {
-        protected CheckBox cbAddressSection;
-        protected CheckBox cbAlerts;
+        protected Welririx.UI.Web.Controls.CheckBox cbAddressSection;
+        protected Welririx.UI.Web.Controls.CheckBox cbAlerts;
         protected GroupArea gaMoveInAddress;
         protected NavigationBar NavigationBar1;
 

@@ -1,0 +1,31 @@
+// Stand-in for the Welririx framework: the namespaces that the project's files import but whose
+// types the project does not use. Each holds one internal marker type so that the namespace exists.
+namespace Welririx.Core.DataAccess { internal static class NamespaceMarker { } }
+namespace Welririx.Core.Clerical { internal static class NamespaceMarker { } }
+namespace Welririx.Core.Office { internal static class NamespaceMarker { } }
+namespace Welririx.Core.Collections { internal static class NamespaceMarker { } }
+namespace Welririx.Core.Preference { internal static class NamespaceMarker { } }
+namespace Welririx.Core.Security { internal static class NamespaceMarker { } }
+namespace Welririx.Common { internal static class NamespaceMarker { } }
+namespace Welririx.Common.Utilities { internal static class NamespaceMarker { } }
+namespace Welririx.Common.Interfaces { internal static class NamespaceMarker { } }
+namespace Welririx.Common.Exceptions { internal static class NamespaceMarker { } }
+namespace Welririx.Common.Exceptions.UserDefined { internal static class NamespaceMarker { } }
+namespace Welririx.Constants { internal static class NamespaceMarker { } }
+namespace Welririx.Security { internal static class NamespaceMarker { } }
+namespace Welririx.Security.Client { internal static class NamespaceMarker { } }
+namespace Welririx.User { internal static class NamespaceMarker { } }
+namespace Welririx.User.Services { internal static class NamespaceMarker { } }
+namespace Welririx.ServiceProvider { internal static class NamespaceMarker { } }
+namespace Welririx.ServerControls { internal static class NamespaceMarker { } }
+namespace Welririx.UI { internal static class NamespaceMarker { } }
+namespace Welririx.UI.Applets { internal static class NamespaceMarker { } }
+namespace Welririx.UI.Libraries { internal static class NamespaceMarker { } }
+namespace Welririx.UI.Services { internal static class NamespaceMarker { } }
+namespace Welririx.UI.Web.UI { internal static class NamespaceMarker { } }
+namespace Welririx.UI.Web.Interfaces { internal static class NamespaceMarker { } }
+namespace Welririx.UI.Web.Data { internal static class NamespaceMarker { } }
+namespace Welririx.UI.Web.Drawing { internal static class NamespaceMarker { } }
+namespace Welririx.UI.Web.Config { internal static class NamespaceMarker { } }
+namespace Welririx.UI.Web.Config.Controls.StrongNames { internal static class NamespaceMarker { } }
+namespace Welririx.UI.Web.UtilityFunctions { internal static class NamespaceMarker { } }
