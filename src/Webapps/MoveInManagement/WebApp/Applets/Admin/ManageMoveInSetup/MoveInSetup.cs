@@ -161,6 +161,9 @@ namespace Welririx.Billing
                     MoveInSetupConfiguration enumLink = (MoveInSetupConfiguration)Enum.Parse(typeof(MoveInSetupConfiguration), strSelectedRowID.ToUpper());
                     switch (enumLink)
                     {
+                        case (MoveInSetupConfiguration.ADDRESS):
+                            result += CallChildApplet(m_ADDRESSCONFIGURATIONApplet, new EventDelegate(OnCloseConfigurationWindows), objMoveInSetup.MoveInSetupKey);
+                            break;
                         case (MoveInSetupConfiguration.CONTACT):
                             result += CallChildApplet(m_CONTACTCONFIGURATIONApplet, new EventDelegate(OnCloseConfigurationWindows), objMoveInSetup.MoveInSetupKey);
                             break;
