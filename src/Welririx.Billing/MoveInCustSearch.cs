@@ -71,64 +71,16 @@ namespace Welririx.Billing
 		/// Applies the rows of a customer search table by their mode (gcSearchOptionMode), as
 		/// MoveInHelp.ManageMoveInHelp does for help rows. The Include columns hold "Yes" / "No".
 		/// </summary>
-		internal static Result ManageMoveInCustSearch(object p_source, DataTable p_dtMoveInCustSearch)
+		internal static Result ManageMoveInCustSearch(DataTable p_dtMoveInCustSearch)
 		{
 			Result result = Result.Success;
-			MoveInSetupMode[] eModes = new MoveInSetupMode[0];
-			if (p_dtMoveInCustSearch != null)
-			{
-				result += MoveInSetupRows.ReadModes(p_source, p_dtMoveInCustSearch, m_gcSearchOptionMode, out eModes);
-			}
-			for (int i = 0; i < eModes.Length && result.IsSuccess; i++)
-			{
-				if (eModes[i] != MoveInSetupMode.NONE)
-				{
-					try
-					{
-						result += ApplyRow(p_dtMoveInCustSearch.Rows[i], eModes[i]);
-					}
-					catch (Exception ex)
-					{
-						result += new Result(p_source, MoveInSetupRows.FAILEDOperation, ResultSeverity.Error, "Unable to save a customer search row in UpdateMoveInSetupContact().", ex);
-					}
-				}
-			}
+			result += MoveInSetupRows.ApplyRows<MoveInCustSearch>(p_dtMoveInCustSearch, m_gcSearchOptionMode, m_gcMoveInCustomerSearchKey,
+				(p_search, p_iKey) => p_search.MoveInCustSearchKey = p_iKey, (p_search, p_drRow) => p_search.Fill(p_drRow));
 			return result;
 		}
 		#endregion
 
 		#region Private Methods
-
-		private static Result ApplyRow(DataRow p_drMoveInCustSearch, MoveInSetupMode p_eMode)
-		{
-			Result result = Result.Success;
-			MoveInCustSearch moveInCustSearch = new MoveInCustSearch();
-			int iMoveInCustSearchKey = Converter.CastToInt(p_drMoveInCustSearch[m_gcMoveInCustomerSearchKey]);
-			if (p_eMode == MoveInSetupMode.DELETE)
-			{
-				if (iMoveInCustSearchKey > 1)
-				{
-					moveInCustSearch.MoveInCustSearchKey = iMoveInCustSearchKey;
-					result += moveInCustSearch.Delete();
-				}
-			}
-			else if (p_eMode == MoveInSetupMode.UPDATE && iMoveInCustSearchKey > 1)
-			{
-				moveInCustSearch.MoveInCustSearchKey = iMoveInCustSearchKey;
-				result += moveInCustSearch.LoadByKey();
-				if (result.IsSuccess)
-				{
-					moveInCustSearch.Fill(p_drMoveInCustSearch);
-					result += moveInCustSearch.Update();
-				}
-			}
-			else
-			{
-				moveInCustSearch.Fill(p_drMoveInCustSearch);
-				result += moveInCustSearch.Add();
-			}
-			return result;
-		}
 
 		private void Fill(DataRow p_drMoveInCustSearch)
 		{

@@ -93,66 +93,18 @@ namespace Welririx.Billing
 		/// <summary>
 		/// Applies the rows of a help table by their mode (gcMoveInHelpMode): ADD inserts, UPDATE updates
 		/// by gcMoveInHelpKey (a key of 1 or less inserts), DELETE deletes by key (a key of 1 or less does
-		/// nothing), NONE does nothing. The modes are read before any row is written.
+		/// nothing), NONE does nothing.
 		/// </summary>
 		public Result ManageMoveInHelp(DataTable p_dtMoveInHelp)
 		{
 			Result result = Result.Success;
-			MoveInSetupMode[] eModes = new MoveInSetupMode[0];
-			if (p_dtMoveInHelp != null)
-			{
-				result += MoveInSetupRows.ReadModes(this, p_dtMoveInHelp, m_gcMoveInHelpMode, out eModes);
-			}
-			for (int i = 0; i < eModes.Length && result.IsSuccess; i++)
-			{
-				if (eModes[i] != MoveInSetupMode.NONE)
-				{
-					result += ApplyRow(p_dtMoveInHelp.Rows[i], eModes[i]);
-				}
-			}
+			result += MoveInSetupRows.ApplyRows<MoveInHelp>(p_dtMoveInHelp, m_gcMoveInHelpMode, m_gcMoveInHelpKey,
+				(p_help, p_iKey) => p_help.MoveInHelpKey = p_iKey, (p_help, p_drRow) => p_help.Fill(p_drRow));
 			return result;
 		}
 		#endregion
 
 		#region Private Methods
-
-		private Result ApplyRow(DataRow p_drMoveInHelp, MoveInSetupMode p_eMode)
-		{
-			Result result = Result.Success;
-			try
-			{
-				MoveInHelp moveInHelp = new MoveInHelp();
-				int iMoveInHelpKey = Converter.CastToInt(p_drMoveInHelp[m_gcMoveInHelpKey]);
-				if (p_eMode == MoveInSetupMode.DELETE)
-				{
-					if (iMoveInHelpKey > 1)
-					{
-						moveInHelp.MoveInHelpKey = iMoveInHelpKey;
-						result += moveInHelp.Delete();
-					}
-				}
-				else if (p_eMode == MoveInSetupMode.UPDATE && iMoveInHelpKey > 1)
-				{
-					moveInHelp.MoveInHelpKey = iMoveInHelpKey;
-					result += moveInHelp.LoadByKey();
-					if (result.IsSuccess)
-					{
-						moveInHelp.Fill(p_drMoveInHelp);
-						result += moveInHelp.Update();
-					}
-				}
-				else
-				{
-					moveInHelp.Fill(p_drMoveInHelp);
-					result += moveInHelp.Add();
-				}
-			}
-			catch (Exception ex)
-			{
-				result += new Result(this, MoveInSetupRows.FAILEDOperation, ResultSeverity.Error, "Unable to save a move-in help row in ManageMoveInHelp().", ex);
-			}
-			return result;
-		}
 
 		private void Fill(DataRow p_drMoveInHelp)
 		{

@@ -514,7 +514,7 @@ namespace Welririx.Billing
 			}
 			if (result.IsSuccess && p_dtMoveInCustSearch != null)
 			{
-				result += MoveInCustSearch.ManageMoveInCustSearch(this, p_dtMoveInCustSearch);
+				result += MoveInCustSearch.ManageMoveInCustSearch(p_dtMoveInCustSearch);
 			}
 			if (result.IsSuccess && p_dtMoveInHelp != null)
 			{

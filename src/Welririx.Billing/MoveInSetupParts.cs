@@ -2,6 +2,7 @@ using System;
 using System.Data;
 
 using Welririx.Core;
+using Welririx.Core.Business;
 using Welririx.CDR.Building;
 
 namespace Welririx.Billing
@@ -133,40 +134,52 @@ namespace Welririx.Billing
 	#region Table Rows
 
 	/// <summary>
-	/// Reads the rows of the tables the applets hand over (help links, customer searches).
+	/// Applies the rows of the tables the applets hand over (help links, customer searches).
 	/// </summary>
 	internal static class MoveInSetupRows
 	{
 		internal const long FAILEDOperation = 1;
 
 		/// <summary>
-		/// The mode of each row, from the name in its mode column (empty or "0" is NONE).
-		/// An unknown name gives an error and no modes.
+		/// Applies each row of a table by the MoveInSetupMode name in its mode column (empty or "0" is NONE):
+		/// ADD inserts, UPDATE updates by the key column (a key of 1 or less inserts), DELETE deletes by key
+		/// (a key of 1 or less does nothing), NONE does nothing. p_setKey sets a record's key, p_fill copies
+		/// the row into it.
 		/// </summary>
-		internal static Result ReadModes(object p_source, DataTable p_dtTable, string p_sModeColumn, out MoveInSetupMode[] p_eModes)
+		internal static Result ApplyRows<T>(DataTable p_dtTable, string p_sModeColumn, string p_sKeyColumn,
+			Action<T, int> p_setKey, Action<T, DataRow> p_fill) where T : IComponent, new()
 		{
 			Result result = Result.Success;
-			p_eModes = new MoveInSetupMode[p_dtTable.Rows.Count];
-			for (int i = 0; i < p_dtTable.Rows.Count && result.IsSuccess; i++)
+			foreach (DataRow row in p_dtTable.Rows)
 			{
-				DataRow row = p_dtTable.Rows[i];
-				if (row.RowState == DataRowState.Deleted)
+				string sMode = Converter.CastToString(row[p_sModeColumn]);
+				MoveInSetupMode eMode = sMode.Length == 0 ? MoveInSetupMode.NONE : (MoveInSetupMode)Enum.Parse(typeof(MoveInSetupMode), sMode, true);
+				int iKey = Converter.CastToInt(row[p_sKeyColumn]);
+				T record = new T();
+				if (eMode == MoveInSetupMode.DELETE && iKey > 1)
 				{
-					continue;
+					p_setKey(record, iKey);
+					result += record.Delete();
 				}
-				string sMode = Converter.CastToString(row[p_sModeColumn]).Trim();
-				try
+				else if (eMode == MoveInSetupMode.UPDATE && iKey > 1)
 				{
-					p_eModes[i] = sMode.Length == 0 ? MoveInSetupMode.NONE : (MoveInSetupMode)Enum.Parse(typeof(MoveInSetupMode), sMode, true);
+					p_setKey(record, iKey);
+					result += record.LoadByKey();
+					if (result.IsSuccess)
+					{
+						p_fill(record, row);
+						result += record.Update();
+					}
 				}
-				catch (ArgumentException ex)
+				else if (eMode == MoveInSetupMode.ADD || eMode == MoveInSetupMode.UPDATE)
 				{
-					result += new Result(p_source, FAILEDOperation, ResultSeverity.Error, "Unknown mode '" + sMode + "' in column " + p_sModeColumn + ".", ex);
+					p_fill(record, row);
+					result += record.Add();
 				}
-			}
-			if (!result.IsSuccess)
-			{
-				p_eModes = new MoveInSetupMode[0];
+				if (!result.IsSuccess)
+				{
+					break;
+				}
 			}
 			return result;
 		}
