@@ -309,11 +309,6 @@ namespace Welririx.Core.Data
             }
         }
 
-        public static bool HasTable(string p_sName)
-        {
-            return Data.Tables.Contains(p_sName);
-        }
-
         /// <summary>
         /// The table of that name, made with its integer key column when it is new.
         /// </summary>

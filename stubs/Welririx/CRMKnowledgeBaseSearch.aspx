@@ -1,3 +1,4 @@
+<!-- Stand-in for the CRM module: the view of the knowledge-base search popup. -->
 <%@ Page Inherits="Welririx.UI.Web.Controls.Page" %>
 <wx:Grid id="gdKnowledgeBase" runat="server" Text="Articles" KeyColumn="KnowledgeBase.KnowledgeBaseKey">
   <wx:GridColumn id="KnowledgeBase.Description" runat="server" Text="Article" />

@@ -286,11 +286,6 @@ namespace Welririx.UI.Web.Controls
             {
                 return this[p_sColumnID];
             }
-
-            public IEnumerable<string> Names
-            {
-                get { return m_cells.Keys; }
-            }
         }
 
         public class GridRow

@@ -70,11 +70,6 @@ namespace Welririx.Core
             get { return m_noDataFound; }
         }
 
-        public IList<Entry> Entries
-        {
-            get { return m_entries; }
-        }
-
         public static Result operator +(Result left, Result right)
         {
             Result merged = new Result();
