@@ -90,7 +90,19 @@ namespace Welririx.UI.Web
         public ViewContext()
         {
             SourceID = "";
-            ControlValues = new Hashtable();
+            ControlValues = new PostedValues();
+        }
+    }
+
+    /// <summary>
+    /// The posted control values: a control that posted nothing reads as an empty string.
+    /// </summary>
+    internal class PostedValues : Hashtable
+    {
+        public override object this[object p_key]
+        {
+            get { return base[p_key] ?? NullDefault.StringDefault; }
+            set { base[p_key] = value; }
         }
     }
 

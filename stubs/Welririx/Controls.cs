@@ -130,7 +130,16 @@ namespace Welririx.UI.Web.Controls
     public class DropDownBox : WxControl
     {
         public readonly List<DropDownItem> Items = new List<DropDownItem>();
-        public string SelectedValue = "";
+        private string m_sSelectedValue = "";
+
+        /// <summary>
+        /// The picked item's value: as in a browser, the first item until another is picked.
+        /// </summary>
+        public string SelectedValue
+        {
+            get { return Items.Count > 0 && Items.All(i => i.ItemValue != m_sSelectedValue) ? Items[0].ItemValue : m_sSelectedValue; }
+            set { m_sSelectedValue = value; }
+        }
 
         public override object Value
         {

@@ -324,7 +324,7 @@ namespace Welririx.UI.Web
         private static void Post(VisualApplet p_applet)
         {
             p_applet.Invalid = false;
-            Hashtable values = new Hashtable();
+            Hashtable values = new PostedValues();
             foreach (WxControl control in p_applet.ViewPage.All())
             {
                 control.ValidationMessage = null;
@@ -377,7 +377,7 @@ namespace Welririx.UI.Web
                     return TryConvert(i.ItemValue, property.PropertyType, out converted) && Equals(converted, value);
                 });
                 control.Value = item != null ? item.ItemValue : value;
-                control.ShownText = Text(control);
+                control.ShownText = dropDown == null || item != null ? Text(control) : Converter.CastToString(value);
             }
         }
 

@@ -115,7 +115,7 @@ namespace Welririx.Billing.Tests
 		public void ReadingRulesAreAddedEditedDeletedAndMoved()
 		{
 			Type("click OnClickFinalizeTab",
-				"click OnClickADDMoveinReadingRule", "set rbMoveInSetupRuleDaysPrior true", "set ebMostReadingDaysPrior 5", "set ddbReadingDaysPrior business", "click OnSaveMoveInReadingRule",
+				"click OnClickADDMoveinReadingRule", "set rbMoveInSetupRuleDaysPrior true", "set ebMostReadingDaysPrior 5", "click OnSaveMoveInReadingRule",
 				"click OnClickADDMoveinReadingRule", "set rbMoveInSetupRuleDaysAfterward true", "set ebMostReadingDaysAfterward 3", "set ddbReadingDaysAfterward calendar", "click OnSaveMoveInReadingRule",
 				"click OnClickADDMoveinReadingRule", "set rbCreateAccountException true", "click OnSaveMoveInReadingRule");
 			Assert.Contains("| Find the most recent reading within 5 business days before the move-in date | 1", m_sScreen);
@@ -137,7 +137,10 @@ namespace Welririx.Billing.Tests
 		[Fact]
 		public void ModifyTabOptionsAndOrderAreKeptAndItsLinksOpenPopups()
 		{
-			Type("click OnClickModifyTab", "set ebModifyMaximumDays 30", "set ebModifyLogType MOD", "set htmlModifyConfirmationMessage Changed",
+			Type("click OnClickModifyTab", "set ebModifyLogType MOD");
+			Assert.Contains("<-- 'abc' is not a valid int32.", Type("set ebModifyMaximumDays abc", "click OnSaveMoveInSetup"));
+			Assert.Equal("", DataStore.Data.Tables["MoveInSetup"].Rows[0]["ModifyLogTypeCode"]);
+			Type("set ebModifyMaximumDays 30", "set htmlModifyConfirmationMessage Changed",
 				"move gdDisplayModifySequence 2 1", "click OnSaveMoveInSetup");
 			Restart();
 			string screen = Type("click OnClickModifyTab");
@@ -197,6 +200,7 @@ namespace Welririx.Billing.Tests
 			Assert.Contains("ebFirstNameTitle (First name title): \"First name\"", screen);
 			Assert.Contains("cboDefaultResponse (Default response): Y", screen);
 			Assert.Contains("cboCustomerComments (Customer comments): Header", screen);
+			Assert.Equal("Header", DataStore.Data.Tables["MoveInSetup"].Rows[0]["ExistingCustomerComments"]);
 			Assert.Contains("| Yes | No | No | No | No | No | 1", screen);
 			Assert.Contains("| Yes | Yes | No | No | No | No | 2", screen);
 			Assert.DoesNotContain("| No | No | Yes |", screen);
