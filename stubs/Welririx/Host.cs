@@ -245,6 +245,10 @@ namespace Welririx.UI.Web
                 control.Markup[attribute.LocalName] = attribute.Value;
             }
             control.ID = control.Attribute("id");
+            if (control is CheckBox)
+            {
+                control.Value = control.Attribute("Checked");
+            }
             foreach (XmlElement child in p_element.ChildNodes.OfType<XmlElement>())
             {
                 if (child.LocalName == "DropDownItem")

@@ -82,7 +82,7 @@ namespace Welririx.Billing.Tests
 		[Fact]
 		public void SectionOrderIsSavedAndKept()
 		{
-			Assert.Contains("saved successfully", Type("move gdDisplaySequence 5 1", "click OnSaveMoveInSetup"));
+			Assert.Contains("saved successfully", Type("move gdDisplaySequence 5 1", "click OnClickFinalizeTab", "click OnClickInitializeTab", "click OnSaveMoveInSetup"));
 			Restart();
 			Assert.True(IndexOf(m_sScreen, "| Provided Services") < IndexOf(m_sScreen, "| Contact"));
 		}
@@ -94,7 +94,7 @@ namespace Welririx.Billing.Tests
 			AddHelpLink("gdManageMoveInSetup", "", "OnClickManageMoveInSetupAdd", "Middle link", 3);
 			AddHelpLink("gdManageMoveInSetup", "", "OnClickManageMoveInSetupAdd", "Third", 4);
 			Type("edit gdManageMoveInSetup 1", "set gdManageMoveInSetup.gcHelpLinkText First edited", "click OnClickManageMoveInSetupUpdate",
-				"delete gdManageMoveInSetup 2", "move gdManageMoveInSetup 2 1", "click OnSaveMoveInSetup");
+				"delete gdManageMoveInSetup 2", "move gdManageMoveInSetup 2 1", "click OnClickCancelTab", "click OnClickInitializeTab", "click OnSaveMoveInSetup");
 			Restart();
 			Assert.DoesNotContain("Middle link", m_sScreen);
 			Assert.True(IndexOf(m_sScreen, "| Third | Billing questions | 1") < IndexOf(m_sScreen, "| First edited | Moving out | 2"));
@@ -106,7 +106,8 @@ namespace Welririx.Billing.Tests
 		[Fact]
 		public void FinalizeWithActiveAccountIsKept()
 		{
-			Type("click OnClickFinalizeTab", "set rbFinalize true", "click OnSaveMoveInSetup");
+			Assert.Contains("(*) rbDoNotFinalize", Type("click OnClickFinalizeTab"));
+			Type("set rbFinalize true", "click OnClickModifyTab", "click OnClickFinalizeTab", "click OnSaveMoveInSetup");
 			Restart();
 			Assert.Contains("(*) rbFinalize", Type("click OnClickFinalizeTab"));
 		}
@@ -114,8 +115,9 @@ namespace Welririx.Billing.Tests
 		[Fact]
 		public void ReadingRulesAreAddedEditedDeletedAndMoved()
 		{
-			Type("click OnClickFinalizeTab",
-				"click OnClickADDMoveinReadingRule", "set rbMoveInSetupRuleDaysPrior true", "set ebMostReadingDaysPrior 5", "click OnSaveMoveInReadingRule",
+			Type("click OnClickFinalizeTab", "click OnClickADDMoveinReadingRule");
+			Assert.Contains("Unable to read which rule is selected.", TypeExpectingError("click OnSaveMoveInReadingRule"));
+			Type("set rbMoveInSetupRuleDaysPrior true", "set ebMostReadingDaysPrior 5", "click OnSaveMoveInReadingRule",
 				"click OnClickADDMoveinReadingRule", "set rbMoveInSetupRuleDaysAfterward true", "set ebMostReadingDaysAfterward 3", "set ddbReadingDaysAfterward calendar", "click OnSaveMoveInReadingRule",
 				"click OnClickADDMoveinReadingRule", "set rbCreateAccountException true", "click OnSaveMoveInReadingRule");
 			Assert.Contains("| Find the most recent reading within 5 business days before the move-in date | 1", m_sScreen);
@@ -132,6 +134,8 @@ namespace Welririx.Billing.Tests
 			Assert.DoesNotContain("most recent", screen);
 			Assert.True(IndexOf(screen, "| Create an account exception | 1") < IndexOf(screen, "within 4 calendar days after the move-in date | 2"));
 			Assert.Equal(2, DataStore.Data.Tables["MoveInReadingRule"].Rows.Count);
+			Type("delete gdMoveinReadingRule 1", "click OnClickADDMoveinReadingRule", "set rbCreateAccountException true", "click OnSaveMoveInReadingRule");
+			Assert.Contains("| Create an account exception | 3", m_sScreen);
 		}
 
 		[Fact]
@@ -141,7 +145,7 @@ namespace Welririx.Billing.Tests
 			Assert.Contains("<-- 'abc' is not a valid int32.", Type("set ebModifyMaximumDays abc", "click OnSaveMoveInSetup"));
 			Assert.Equal("", DataStore.Data.Tables["MoveInSetup"].Rows[0]["ModifyLogTypeCode"]);
 			Type("set ebModifyMaximumDays 30", "set htmlModifyConfirmationMessage Changed",
-				"move gdDisplayModifySequence 2 1", "click OnSaveMoveInSetup");
+				"move gdDisplayModifySequence 2 1", "click OnClickCancelTab", "click OnClickModifyTab", "click OnSaveMoveInSetup");
 			Restart();
 			string screen = Type("click OnClickModifyTab");
 			Assert.Contains("ebModifyMaximumDays (Maximum days past to allow modify): \"30\"", screen);

@@ -167,9 +167,14 @@ namespace Welririx.Billing
 							{
 								result += GetMoveInSetupRuleDaysAfterWords(objMoveInReadingRule);
 							}
-							else
+							else if(true.Equals(GetControlValueContaining(m_CREATEACCOUNTEXCEPTIONRadioButton)))
 							{
 								objMoveInReadingRule.RuleDefinition = FindMeterReadingRule._EXCEPTION;
+							}
+							else
+							{
+								result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+									ServerApplication.Strings.LoadLocalString("OnSaveMoveInReadingRuleUnabletoReadRule",this));
 							}
 						}
 					}
@@ -629,8 +634,10 @@ namespace Welririx.Billing
 				result += objMoveInReadingRuleCollection.Load();
 				if(result.IsSuccess)
 				{
+					int iMaxRuleOrder = NullDefault.IntDefault;
 					foreach(IMoveInReadingRule item in objMoveInReadingRuleCollection)
 					{
+						iMaxRuleOrder = Math.Max(iMaxRuleOrder, item.RuleOrder);
 						if(p_objMoveInReadingRule.RuleDefinition == item.RuleDefinition)
 						{
 							if(p_objMoveInReadingRule.RuleDefinition != FindMeterReadingRule._EXCEPTION)
@@ -652,7 +659,7 @@ namespace Welririx.Billing
 					
 					if(p_objMoveInReadingRule.MoveInReadingRuleKey <= 1)
 					{
-						p_objMoveInReadingRule.RuleOrder = (objMoveInReadingRuleCollection.Count + 1);
+						p_objMoveInReadingRule.RuleOrder = (iMaxRuleOrder + 1);
 					}
 				}
 			}

@@ -2,7 +2,7 @@
 <wx:GroupArea id="GroupArea1" runat="server" Text="Finalize">
   <wx:RadioButtonArray id="RadioButtonArray1" runat="server" Text="Account at finalize">
     <wx:RadioButton id="rbFinalize" runat="server" GroupName="Finalize" Text="Finalize with an active account"/>
-    <wx:RadioButton id="rbDoNotFinalize" runat="server" GroupName="Finalize" Text="Do not finalize with an active account"/>
+    <wx:RadioButton id="rbDoNotFinalize" runat="server" GroupName="Finalize" Checked="true" Text="Do not finalize with an active account"/>
   </wx:RadioButtonArray>
   <wx:EditBox id="ebReadingRequestResolution" runat="server" Text="Reading request resolution" Bind="MoveInSetup.ReadingRequestResolution.Code"/>
 </wx:GroupArea>

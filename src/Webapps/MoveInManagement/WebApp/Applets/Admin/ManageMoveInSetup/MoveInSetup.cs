@@ -486,6 +486,11 @@ namespace Welririx.Billing
         public Result OnClickInitializeTab(params object[] p_Keys)
         {
             Result result = Result.Success;
+            IMoveInSetup objMoveInSetup = CompList.GetByID(m_MOVEINSETUP) as IMoveInSetup;
+            if (objMoveInSetup != null)
+            {
+                result += CheckDisplaySequenceGridOrder(ref objMoveInSetup); // keeps an unsaved order when the tab is filled again
+            }
             result += FillTab(m_TABCONTROL, "tabPageInitialize", PagePath + "/" + m_MOVEININITIALIZESETUPUserControl);
             if (CurrentUser.HasLicense(m_CDRBilling_License) && CurrentUser.HasLicense(m_UtilityBilling_License)) //Integrated Version
             {
@@ -508,6 +513,11 @@ namespace Welririx.Billing
         public Result OnClickFinalizeTab(params object[] p_Keys)
         {
             Result result = Result.Success;
+            IMoveInSetup objShownMoveInSetup = CompList.GetByID(m_MOVEINSETUP) as IMoveInSetup;
+            if (objShownMoveInSetup != null)
+            {
+                result += SetActiveAccount(ref objShownMoveInSetup); // keeps an unsaved choice when the tab is filled again
+            }
             result += FillTab(m_TABCONTROL, "tabPageFinalize", PagePath + "/" + m_MOVEINFINALIZESETUPUserControl);
             if (result.IsSuccess)
             {
@@ -684,6 +694,11 @@ namespace Welririx.Billing
         public Result OnClickModifyTab(params object[] p_Keys)
         {
             Result result = Result.Success;
+            IMoveInSetup objMoveInSetup = CompList.GetByID(m_MOVEINSETUP) as IMoveInSetup;
+            if (objMoveInSetup != null)
+            {
+                result += CheckModifyDisplaySequenceGridOrder(ref objMoveInSetup); // keeps an unsaved order when the tab is filled again
+            }
             result += FillTab(m_TABCONTROL, "tabPageModify", PagePath + "/" + MODIFYMOVEINSETUP_USERCONTROL);
 
             if (result.IsSuccess)
@@ -1135,7 +1150,7 @@ namespace Welririx.Billing
         {
             Result result = Result.Success;
             result += base.GridRearrangeClosed(args);
-            if (result.IsSuccess && !((GridState)args[0]).ID.Contains(m_MOVEINSETUPDISPLAYSEQUENCEGrid))
+            if (result.IsSuccess && !((GridState)args[0]).ID.Contains(m_MOVEINSETUPDISPLAYSEQUENCEGrid) && !((GridState)args[0]).ID.Contains(MODIFYSECTIONS_GRID))
             {
                 if (((GridState)args[0]).ID.Contains(m_MOVEINREADINGRULEGrid))
                 {
@@ -1179,11 +1194,14 @@ namespace Welririx.Billing
         private Result RenderMoveInHelpGrid()
         {
             Result result = Result.Success;
-            DataTable dtMoveInHelp = null;
-            result += CreateMoveInHelp(out dtMoveInHelp);
-            if (result.IsSuccess)
+            DataTable dtMoveInHelp = GetStateValue(m_SVMANAGEMOVEINSETUPDataTable) as DataTable; // unsaved rows, when the tab is filled again
+            if (dtMoveInHelp == null)
             {
-                result += LoadMoveInHelp(dtMoveInHelp);
+                result += CreateMoveInHelp(out dtMoveInHelp);
+                if (result.IsSuccess)
+                {
+                    result += LoadMoveInHelp(dtMoveInHelp);
+                }
             }
             if (result.IsSuccess)
             {
