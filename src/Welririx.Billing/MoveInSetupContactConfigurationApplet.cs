@@ -173,7 +173,7 @@ namespace Welririx.Billing {
 			if (l_objMoveInSetup != null) {
 				l_objMoveInSetup.MoveInSetupKey = p_iMoveInSetupKey;
 			} else {
-				l_oResult += new Result(this, (int)ResultCodesApplet.NULLComponent, ResultSeverity.Error,ServerApplication.Strings.LoadLocalString("InitViewNullObj",this));
+				l_oResult += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error,ServerApplication.Strings.LoadLocalString("InitViewNullObj",this));
 			}
 			
 			if (l_oResult.IsSuccess) {
@@ -845,7 +845,7 @@ namespace Welririx.Billing {
 				} //end of try...catch
 				if (l_oResult.IsSuccess && l_grMoveInHelp!= null) {
 					string l_sKnowledgeBaseKeyColumn = l_sTempArray[1].Replace("gcKnowledgeBaseDescription", "gcKnowledgeBaseKey");
-					l_oResult += l_grMoveInHelp.SetCellValue((object)"_EDITOR_RECORD_", l_grMoveInHelp.Columns[l_sKnowledgeBaseKeyColumn], p_iKnowledgeBaseKey);						
+					l_oResult += l_grMoveInHelp.SetCellValue("_EDITOR_RECORD_", l_grMoveInHelp.Columns[l_sKnowledgeBaseKeyColumn], p_iKnowledgeBaseKey);						
 				}//end of if (l_oResult.IsSuccess && l_grMoveInHelp != null)
 			} //end of if (l_sTempArray.Length > 1)
 			

@@ -57,7 +57,7 @@ namespace Welririx.Billing
 				if (moveInSetup != null)
 				{   
 					// Add the new obj to the complist
-					base.CompList.Add((IComponent)moveInSetup, m_MOVEINSETUP);
+					base.CompList.Add(moveInSetup, m_MOVEINSETUP);
 				}
 			}
 			return result;
@@ -85,7 +85,7 @@ namespace Welririx.Billing
 			}
 			else 
 			{
-				result += new Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null reference to MoveInSetup object in InitView().");
+				result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null reference to MoveInSetup object in InitView().");
 			}
 
 			if (result.IsSuccess)
@@ -112,7 +112,7 @@ namespace Welririx.Billing
 				}
 				else 
 				{
-					result += new Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null reference to MoveInSetup object in InitialLoad().");
+					result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null reference to MoveInSetup object in InitialLoad().");
 				}
 			}
 			return result;
@@ -144,7 +144,7 @@ namespace Welririx.Billing
 			}
 			else 
 			{
-				result += new Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null reference to MoveInSetup object in OnSaveMoveInSetupDate().");
+				result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null reference to MoveInSetup object in OnSaveMoveInSetupDate().");
 			}
 
 			return result;

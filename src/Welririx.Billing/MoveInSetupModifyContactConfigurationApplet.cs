@@ -81,7 +81,7 @@ namespace Welririx.Billing
 				if (moveInSetup != null)
 				{   
 					// Add the new obj to the complist
-					base.CompList.Add((IComponent)moveInSetup, MOVEINSETUP);
+					base.CompList.Add(moveInSetup, MOVEINSETUP);
 				}
 			}
 			return result;
@@ -103,7 +103,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unabel to retrieve the MoveInSetup component from complist in InitView().");
+				result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unabel to retrieve the MoveInSetup component from complist in InitView().");
 			}
 
 			if (result.IsSuccess)
@@ -175,7 +175,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (Int64) ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to retrive the KnowledgeBase Key in OnCloseKnowledgeBase().");
+					result += new Result(this, ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to retrive the KnowledgeBase Key in OnCloseKnowledgeBase().");
 				}
 			}
 
@@ -223,13 +223,13 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						result += new Result(this, (Int64) ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to get state values in OnClickModifyContactAdd().");
+						result += new Result(this, ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to get state values in OnClickModifyContactAdd().");
 					}
 				}
 			}
 			else
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to get Move In Help grid in OnClickModifyContactAdd().");
+				result += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to get Move In Help grid in OnClickModifyContactAdd().");
 			}
 			return result;
 		}// OnClickModifyContactAdd
@@ -276,13 +276,13 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						result += new Result(this, (Int64) ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to get state values in OnClickModifyContactDelete().");
+						result += new Result(this, ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to get state values in OnClickModifyContactDelete().");
 					}
 				}
 			}
 			else
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to get Move In Help grid in OnClickModifyContactDelete().");
+				result += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to get Move In Help grid in OnClickModifyContactDelete().");
 			}
 			return result;
 		}// OnClickModifyContactDelete
@@ -326,13 +326,13 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						result += new Result(this, (Int64) ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to get state values in OnClickModifyContactUpdate().");
+						result += new Result(this, ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to get state values in OnClickModifyContactUpdate().");
 					}
 				}
 			}
 			else
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to get Move In Help grid in OnClickModifyContactUpdate().");
+				result += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to get Move In Help grid in OnClickModifyContactUpdate().");
 			}
 			return result;
 		}// OnClickModifyContactUpdate
@@ -381,12 +381,12 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						result += new Result(this, (Int64) ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to create MoveInHelp component in OnSaveModifyContact().");
+						result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to create MoveInHelp component in OnSaveModifyContact().");
 					}
 				}
 				else
 				{
-					result += new Result(this, (Int64) ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to get MoveInHelp grid in OnClickModifyContactAdd().");
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to get MoveInHelp grid in OnClickModifyContactAdd().");
 				}
 			}
 
@@ -421,7 +421,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (Int64) ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to retrieve the MoveInHelp grid in BindMoveInHelp().");
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, "Unable to retrieve the MoveInHelp grid in BindMoveInHelp().");
 				}
 			}
 
@@ -474,7 +474,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to create MoveInHelp datatable in CreateMoveInHelp().");
+				result += new Result(this, ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to create MoveInHelp datatable in CreateMoveInHelp().");
 			}
 
 			// Return Result information
@@ -511,7 +511,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to fill MoveInHelp datatable in FillMoveInHelp().");
+				result += new Result(this, ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to fill MoveInHelp datatable in FillMoveInHelp().");
 			}
 
 			// Return Result information
@@ -549,7 +549,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to fill MoveInHelp datatable in FillMoveInHelp().");
+				result += new Result(this, ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to fill MoveInHelp datatable in FillMoveInHelp().");
 			}
 
 			// Return Result information
@@ -603,7 +603,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to load MoveInHelp datatable in LoadMoveInHelp().");
+				result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to load MoveInHelp datatable in LoadMoveInHelp().");
 			}
 
 			// Return Result information
@@ -628,7 +628,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to retrieve the MoveInSetup component from complist in LoadMoveInSetup().");
+				result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to retrieve the MoveInSetup component from complist in LoadMoveInSetup().");
 			}
 
 			// Return Result information
@@ -697,7 +697,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to retrieve the MoveInSetup component from complist in LoadMoveInSetup().");
+				result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Unable to retrieve the MoveInSetup component from complist in LoadMoveInSetup().");
 			}
 
 			// Return Result information
@@ -730,7 +730,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to set KnowledgeBase Key in SetKnowledgeBaseKey().");
+				result += new Result(this, ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to set KnowledgeBase Key in SetKnowledgeBaseKey().");
 			}
 
 			// Set the knowledgeBaseKey.
@@ -783,7 +783,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				result += new Result(this, (Int64) ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to MoveInHelp display order in SetMoveInHelpDisplayOrder().");
+				result += new Result(this, ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, "Unable to MoveInHelp display order in SetMoveInHelpDisplayOrder().");
 			}
 
 			// Return Result information

@@ -74,7 +74,7 @@ namespace Welririx.Billing
 				IMoveInSetup moveInSetup = ServerApplication.NewComponent (MOVEINSETUP_MONIKER, base.CurrentUser) as IMoveInSetup;
 				if (moveInSetup != null)
 				{
-					base.CompList.Add(moveInSetup as IComponent, MOVEINSETUP);
+					base.CompList.Add(moveInSetup, MOVEINSETUP);
 				}
 			}
 

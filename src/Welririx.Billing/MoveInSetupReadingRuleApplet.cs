@@ -119,7 +119,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NULLComponent,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NULLComponent,ResultSeverity.Severe,
 								ServerApplication.Strings.LoadLocalString("InitViewNullReadingRule",this));
 				}
 			}
@@ -173,7 +173,7 @@ namespace Welririx.Billing
 							}
 							else
 							{
-								result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+								result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 									ServerApplication.Strings.LoadLocalString("OnSaveMoveInReadingRuleUnabletoReadRule",this));
 							}
 						}
@@ -213,13 +213,13 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("OnSaveMoveInReadingRuleUnabletoReadRule",this));
 				}
 			}
 			else
 			{
-				result += new Result(this, (long)ResultCodesApplet.NULLComponent,ResultSeverity.Severe,
+				result += new Result(this, ResultCodesApplet.NULLComponent,ResultSeverity.Severe,
 					ServerApplication.Strings.LoadLocalString("OnSaveMoveInReadingRuleNullReadingRule",this));
 			}
 
@@ -246,7 +246,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("DisabledOtherControlNullSetupRule",this));
 				}
 
@@ -259,7 +259,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("DisabledOtherControlNullCreateAccountException",this));
 				}
 			}
@@ -277,7 +277,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("DisabledOtherControlNullSetupRulePrior",this));
 				}
 
@@ -289,7 +289,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("DisabledOtherControlNullCreateAccountException",this));
 				}
 			}
@@ -306,7 +306,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("DisabledOtherControlNullSetupRulePrior",this));
 				}
 
@@ -320,7 +320,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("DisabledOtherControlNullSetupRule",this));
 				}
 			}
@@ -362,7 +362,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+				result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 					"Null Reading Days Prior in GetMoveInSetupRuleDaysPrior().");
 
 			}
@@ -377,7 +377,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("GetMoveInSetupRuleDaysPriorNullReadingDropDown",this));
 				}
 			}
@@ -398,7 +398,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+				result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 					ServerApplication.Strings.LoadLocalString("GetMoveInSetupRuleDaysAfterWordsNullReadingDaysAfterward",this));
 			}
 
@@ -412,7 +412,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("GetMoveInSetupRuleDaysAfterWordsNullRaedingDropDown",this));
 				}
 			}
@@ -433,7 +433,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+				result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 					ServerApplication.Strings.LoadLocalString("PopulatesMoveInReadingDaysTypeNullReadingDaysPrior",this));
 			}
 
@@ -448,7 +448,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("PopulatesMoveInReadingDaysTypeNullReadingDropDown",this));
 				}
 			}
@@ -468,7 +468,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				result += new Result(this, (long)ResultCodesApplet.NULLComponent,ResultSeverity.Severe,
+				result += new Result(this, ResultCodesApplet.NULLComponent,ResultSeverity.Severe,
 					ServerApplication.Strings.LoadLocalString("RenderMoveInReadingRuleNullReadingRule",this));
 			}
 
@@ -488,7 +488,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+						result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 							ServerApplication.Strings.LoadLocalString("RenderMoveInReadingRuleNulllReadingDaysPrior",this));
 					}
 
@@ -511,7 +511,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+						result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 							ServerApplication.Strings.LoadLocalString("RenderMoveInReadingRuleNullReadingDaysAfterward",this));
 					}
 
@@ -532,7 +532,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+						result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 							ServerApplication.Strings.LoadLocalString("RenderMoveInReadingRuleNullCreateAccountException",this));
 					}
 
@@ -561,7 +561,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+				result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 					ServerApplication.Strings.LoadLocalString("SetMoveInSetupRuleDaysPriorNullReading",this));
 			}
 
@@ -576,7 +576,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("SetMoveInSetupRuleDaysPriorNullReadingDropDown",this));
 				}
 			}
@@ -598,7 +598,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+				result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 					ServerApplication.Strings.LoadLocalString("SetMoveInSetupRuleDaysAfterWordsNullReadingDaysAfterward",this));
 			}
 
@@ -613,7 +613,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					result += new Result(this, (long)ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
+					result += new Result(this, ResultCodesApplet.NOTFOUNDControl,ResultSeverity.Severe,
 						ServerApplication.Strings.LoadLocalString("SetMoveInSetupRuleDaysAfterWordsNullReadingDropDown",this));
 				}
 			}
