@@ -759,8 +759,7 @@ namespace Welririx.Billing
 
             string strFilterExpression = "gcMoveInHelpMode <> '" + MoveInSetupMode.DELETE + "'";
             DataRow[] aryDataRows = p_dtMoveInHelp.Select(strFilterExpression, "gcDisplayOrder ASC");
-            DataTable dtMoveInHelp = new DataTable();
-            dtMoveInHelp = p_dtMoveInHelp.Clone();
+            DataTable dtMoveInHelp = p_dtMoveInHelp.Clone();
             foreach (DataRow dr in aryDataRows)
             {
                 dtMoveInHelp.Rows.Add(new Object[] { Converter.CastToInt(dr["gcMoveInHelpID"]), Converter.CastToInt(dr["gcMoveInHelpKey"]), Converter.CastToString(dr["gcHelpLinkText"]), Converter.CastToInt(dr["gcKnowledgeBaseKey"]), Converter.CastToString(dr["gcKnowledgeBaseDescription"]), dr["gcMoveInLine"], Converter.CastToInt(dr["gcDisplayOrder"]), dr["gcMoveInHelpMode"] });
@@ -1003,8 +1002,7 @@ namespace Welririx.Billing
         private Result CreateMoveInReadingRule(DataTable p_dtMoveInReadingRule)
         {
             Result result = Result.Success;
-            DataColumn MoveInReadingRuleKeyDataColumn = new DataColumn("gcMoveInReadingRuleKey", typeof(int));
-            p_dtMoveInReadingRule.Columns.Add(MoveInReadingRuleKeyDataColumn);
+            p_dtMoveInReadingRule.Columns.Add(new DataColumn("gcMoveInReadingRuleKey", typeof(int)));
             p_dtMoveInReadingRule.PrimaryKey = new DataColumn[1]{p_dtMoveInReadingRule.Columns["gcMoveInReadingRuleKey"]};
             p_dtMoveInReadingRule.Columns.Add(new DataColumn("gcMoveInReadingRuleDesc", typeof(string)));
             p_dtMoveInReadingRule.Columns.Add(new DataColumn("gcMoveInReadingRuleOrder", typeof(string)));
