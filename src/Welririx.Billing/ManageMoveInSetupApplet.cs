@@ -386,7 +386,7 @@ namespace Welririx.Billing
             else
             {
                 IMoveInSetup objMoveInSetup = (IMoveInSetup)CompList.GetByID(m_MOVEINSETUP);
-                bool blnValidationPromptMsgtest = NullDefault.BoolDefault;
+                bool blnValidationPromptMsgShown = NullDefault.BoolDefault;
                 if (objMoveInSetup != null)
                 {
                     if (VContext.ControlValues[GetDecoratedName("ebApplicationType")].ToString() == NullDefault.StringDefault)
@@ -399,11 +399,11 @@ namespace Welririx.Billing
                         if (result.IsSuccess && result.IsNoDataFound)
                         {
                             result += SetValidationMessage(GetDecoratedName("ebApplicationType"), ServerApplication.Strings.LoadLocalString("InvalidBuildingPermitAPType", this));
-                            blnValidationPromptMsgtest = true;
+                            blnValidationPromptMsgShown = true;
                         }
                     }
                 }
-                if (blnValidationPromptMsgtest)
+                if (blnValidationPromptMsgShown)
                 {
                     result += SetCurrentTab(m_TABCONTROL, "tabPageInitialize");
                 }
@@ -772,10 +772,10 @@ namespace Welririx.Billing
             }
             else
             {
-                GridState grdMoveInHelp1 = GetControlValueContaining(m_MANAGEMOVEINSETUPGrid) as GridState;
-                if (grdMoveInHelp1 != null)
+                GridState grdMoveInHelpState = GetControlValueContaining(m_MANAGEMOVEINSETUPGrid) as GridState;
+                if (grdMoveInHelpState != null)
                 {
-                    result += grdMoveInHelp1.AddData(dtMoveInHelp);
+                    result += grdMoveInHelpState.AddData(dtMoveInHelp);
                 }
                 else
                 {
@@ -917,10 +917,10 @@ namespace Welririx.Billing
                 result += objMoveInSetup.GetDisplaySequence(ref dtMoveInSetup);
                 if (result.IsSuccess)
                 {
-                    Grid grdMoveInSetup = FindControl(m_MOVEINSETUPDISPLAYSEQUENCEGrid) as Grid;
-                    if (grdMoveInSetup != null)
+                    Grid grdDisplaySequence = FindControl(m_MOVEINSETUPDISPLAYSEQUENCEGrid) as Grid;
+                    if (grdDisplaySequence != null)
                     {
-                        result += grdMoveInSetup.AddData(dtMoveInSetup);
+                        result += grdDisplaySequence.AddData(dtMoveInSetup);
                     }
                     else
                     {
@@ -1051,18 +1051,18 @@ namespace Welririx.Billing
             Result result = Result.Success;
 
             #region Find grid
-            Object objMoveInReadingRule = FindControl(m_MOVEINREADINGRULEGrid);
-            if (objMoveInReadingRule != null)
+            Object objMoveInReadingRuleGrid = FindControl(m_MOVEINREADINGRULEGrid);
+            if (objMoveInReadingRuleGrid != null)
             {
-                Grid grdMoveInReadingRule = objMoveInReadingRule as Grid;
+                Grid grdMoveInReadingRule = objMoveInReadingRuleGrid as Grid;
                 grdMoveInReadingRule.AddData(p_dtMoveInReadingRule);
             }
             else
             {
-                objMoveInReadingRule = GetControlValueContaining(m_MOVEINREADINGRULEGrid);
-                if (objMoveInReadingRule != null)
+                objMoveInReadingRuleGrid = GetControlValueContaining(m_MOVEINREADINGRULEGrid);
+                if (objMoveInReadingRuleGrid != null)
                 {
-                    GridState grdMoveInReadingRule = objMoveInReadingRule as GridState;
+                    GridState grdMoveInReadingRule = objMoveInReadingRuleGrid as GridState;
                     grdMoveInReadingRule.AddData(p_dtMoveInReadingRule);
                 }
             }

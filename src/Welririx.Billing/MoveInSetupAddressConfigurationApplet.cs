@@ -52,10 +52,10 @@ namespace Welririx.Billing
             result += base.SetDefaultValues();
             if (result.IsSuccess)
             {
-                IMoveInSetup MoveInSetup = Welririx.Core.ServerApplication.NewComponent(m_MOVEINSETUPMoniker, CurrentUser) as IMoveInSetup;
-                if (MoveInSetup != null)
+                IMoveInSetup moveInSetup = Welririx.Core.ServerApplication.NewComponent(m_MOVEINSETUPMoniker, CurrentUser) as IMoveInSetup;
+                if (moveInSetup != null)
                 {
-                    CompList.Add(MoveInSetup, m_MOVEINSETUP);
+                    CompList.Add(moveInSetup, m_MOVEINSETUP);
                 }
             }
             return result;
@@ -71,10 +71,10 @@ namespace Welririx.Billing
         {
             Welririx.Core.Result result = Welririx.Core.Result.Success;
 
-            IMoveInSetup par_MoveInSetup = CompList.GetByID(m_MOVEINSETUP) as IMoveInSetup;
-            if (par_MoveInSetup != null)
+            IMoveInSetup moveInSetup = CompList.GetByID(m_MOVEINSETUP) as IMoveInSetup;
+            if (moveInSetup != null)
             {
-                par_MoveInSetup.MoveInSetupKey = p_iMoveInSetupKey;
+                moveInSetup.MoveInSetupKey = p_iMoveInSetupKey;
             }
             else
             {
@@ -94,10 +94,10 @@ namespace Welririx.Billing
             result += base.InitialLoad();
             if (result.IsSuccess)
             {
-                IMoveInSetup par_MoveInSetup = CompList.GetByID(m_MOVEINSETUP) as IMoveInSetup;
-                if (par_MoveInSetup != null)
+                IMoveInSetup moveInSetup = CompList.GetByID(m_MOVEINSETUP) as IMoveInSetup;
+                if (moveInSetup != null)
                 {
-                    result += par_MoveInSetup.LoadByKey();
+                    result += moveInSetup.LoadByKey();
                 }
                 else
                 {
@@ -120,12 +120,12 @@ namespace Welririx.Billing
         {
             Result result = Result.Success;
 
-            IMoveInSetup par_MoveInSetup = CompList.GetByID(m_MOVEINSETUP) as IMoveInSetup;
-            if (par_MoveInSetup != null)
+            IMoveInSetup moveInSetup = CompList.GetByID(m_MOVEINSETUP) as IMoveInSetup;
+            if (moveInSetup != null)
             {
-                if (par_MoveInSetup.IsDirty())
+                if (moveInSetup.IsDirty())
                 {
-                    result += par_MoveInSetup.Update();
+                    result += moveInSetup.Update();
                     if (result.IsSuccess)
                     {
                         result += CloseModalView(true, "Updated");

@@ -108,12 +108,12 @@ namespace Welririx.Billing
             if (knowledgeBase != null &&
                 knowledgeBase.Length > 0 && knowledgeBase[0] is GridState)
             {
-                GridState parameters = (GridState)knowledgeBase[0];
+                GridState knowledgeBaseGridState = (GridState)knowledgeBase[0];
 
-                int knowledgeBaseKey = Converter.CastToInt(parameters.SelectedKey);
+                int knowledgeBaseKey = Converter.CastToInt(knowledgeBaseGridState.SelectedKey);
                 if (knowledgeBaseKey > 1)
                 {
-                    object knowledgeBaseDescription = parameters.SelectedRows[0].Cells["KnowledgeBase.Description"].Value;
+                    object knowledgeBaseDescription = knowledgeBaseGridState.SelectedRows[0].Cells["KnowledgeBase.Description"].Value;
                     result += SetControlValueContaining(VContext.SourceID, knowledgeBaseDescription);
                     if (result.IsSuccess)
                     {

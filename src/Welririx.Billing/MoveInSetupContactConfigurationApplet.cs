@@ -1099,14 +1099,14 @@ namespace Welririx.Billing {
 		private Result DisplayMessage(string p_strMsgID, string p_sControlID) {
 			Result l_oResult = Result.Success;
 			
-			string l_strMsgID = p_strMsgID;
-			l_oResult += ServerApplication.Strings.LoadLocalString(ref l_strMsgID, this, p_strMsgID, new string[] {});
+			string l_strMessage = p_strMsgID;
+			l_oResult += ServerApplication.Strings.LoadLocalString(ref l_strMessage, this, p_strMsgID, new string[] {});
 			
 			if (l_oResult.IsSuccess) {
 				if (p_sControlID.Equals(NullDefault.StringDefault)) {
-					l_oResult += base.OpenMessageBox(l_strMsgID, CmdShowMessageBox.MessageBoxType.Warning);
+					l_oResult += base.OpenMessageBox(l_strMessage, CmdShowMessageBox.MessageBoxType.Warning);
 				} else {
-					l_oResult += Page.AddCommand(new CmdSetValidationMsg(p_sControlID, l_strMsgID));
+					l_oResult += Page.AddCommand(new CmdSetValidationMsg(p_sControlID, l_strMessage));
 				} //end of if (p_sControlID.Equals(NullDefault.StringDefault)) 
 				if (!l_oResult.IsSuccess) {
 					l_oResult += new Result (this, ResultCodesApplet.FAILEDOperation, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("DisplayMessageDisplayMessageFail",this));

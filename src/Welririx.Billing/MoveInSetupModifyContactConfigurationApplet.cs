@@ -713,7 +713,7 @@ namespace Welririx.Billing
 		{
 			// Initiate objects
 			Result result = Result.Success;
-			GridState knowledgeBasesGridState = null;
+			GridState moveInHelpGridState = null;
 
 			try
 			{
@@ -723,7 +723,7 @@ namespace Welririx.Billing
 					if (Converter.CastToString(dictionaryEntry.Key).Equals(MOVEINHELP_GRID) && dictionaryEntry.Value is GridState)
 					{
 						// Cast the control to a grid state row.
-						knowledgeBasesGridState = (GridState) dictionaryEntry.Value;
+						moveInHelpGridState = (GridState) dictionaryEntry.Value;
 						break;
 					}
 				}
@@ -734,9 +734,9 @@ namespace Welririx.Billing
 			}
 
 			// Set the knowledgeBaseKey.
-			if (result.IsSuccess && knowledgeBasesGridState != null)
+			if (result.IsSuccess && moveInHelpGridState != null)
 			{
-				result += knowledgeBasesGridState.SetCellValue("_EDITOR_RECORD_", knowledgeBasesGridState.Columns["gcKnowledgeBaseKey"], knowledgeBaseKey);
+				result += moveInHelpGridState.SetCellValue("_EDITOR_RECORD_", moveInHelpGridState.Columns["gcKnowledgeBaseKey"], knowledgeBaseKey);
 			}
 
 			// Return Result information

@@ -704,15 +704,15 @@ namespace Welririx.Billing
 				DataRow [] sortedMoveInHelpDataRows = moveInHelpDataTable.Select ("gcMoveInHelpMode <> '" + MoveInSetupMode.DELETE + "'", "gcDisplayOrder ASC");
 
 				// set display order within data rows
-				foreach (DataRow moveInHelp in sortedMoveInHelpDataRows)
+				foreach (DataRow moveInHelpDataRow in sortedMoveInHelpDataRows)
 				{
 					displayOrder++;
-					if (!moveInHelp ["gcDisplayOrder"].Equals (displayOrder))
+					if (!moveInHelpDataRow ["gcDisplayOrder"].Equals (displayOrder))
 					{
-						moveInHelp ["gcDisplayOrder"] = displayOrder;
-						if (moveInHelp ["gcMoveInHelpMode"].Equals (Converter.CastToString (MoveInSetupMode.NONE)))
+						moveInHelpDataRow ["gcDisplayOrder"] = displayOrder;
+						if (moveInHelpDataRow ["gcMoveInHelpMode"].Equals (Converter.CastToString (MoveInSetupMode.NONE)))
 						{
-							moveInHelp ["gcMoveInHelpMode"] = Converter.CastToString (MoveInSetupMode.UPDATE);
+							moveInHelpDataRow ["gcMoveInHelpMode"] = Converter.CastToString (MoveInSetupMode.UPDATE);
 						}
 					}
 				}
