@@ -35,7 +35,7 @@ namespace Welririx.Billing
         {
             get
             {
-                return this.PagePath + "/MoveInSetupAddressConfiguration.aspx";
+                return this.PagePath + "/" + m_PAGEUrl;
             }
         }
         #endregion Protected Property Overrides
